@@ -1,0 +1,21 @@
+using UnityEngine;
+using Dortanor;
+
+public class BossAttackData : IDataSerializable {
+    [DataSerializable]
+    public int[] attackType;
+    [DataSerializable]
+    public int[] damage;
+    [DataSerializable]
+    public int[] fireBallCount;
+    [DataSerializable]
+    public float lastHp;
+
+    public void Serialize(DataSerializer dataSerializer)
+    {
+        dataSerializer.Serialize("attackType", ref attackType);
+        dataSerializer.Serialize("damage", ref damage);
+        dataSerializer.Serialize("fireBallCount", ref fireBallCount);
+        dataSerializer.Serialize("lastHp", ref lastHp);
+    }
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+public class BuffPropInfoData : IDataSerializable
+{
+    [DataSerializable]
+    public int type;
+    [DataSerializable]
+    public Vector3 localPosition;
+    [DataSerializable]
+    public Quaternion localRotation;
+    [DataSerializable]
+    public Vector3 localScale;
+
+    [DataSerializable]
+    public float showRate                          = 1f;
+    [DataSerializable]
+    public Vector3 colliderSize                    = Vector3.one;
+    [DataSerializable]
+    public bool isShow                             = true;
+
+    [DataSerializable]
+    public int spawnID;
+    [DataSerializable]
+    public float buffKeepDuration;
+    public void Serialize(DataSerializer dataSerializer)
+    {
+        dataSerializer.Serialize("type", ref type);
+        dataSerializer.Serialize("localPosition", ref localPosition);
+        dataSerializer.Serialize("localRotation", ref localRotation);
+        dataSerializer.Serialize("localScale", ref localScale);
+        dataSerializer.Serialize("spawnID", ref spawnID);
+        dataSerializer.Serialize("buffKeepDuration", ref buffKeepDuration);
+        dataSerializer.Serialize("showRate", ref showRate);
+        dataSerializer.Serialize("colliderSize", ref colliderSize);
+        dataSerializer.Serialize("isShow", ref isShow);
+    }
+}

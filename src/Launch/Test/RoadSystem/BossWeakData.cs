@@ -1,0 +1,5 @@
+using UnityEngine;
+using Axis.Debugging;
+using Howin;
+
+public class BossWeakFactory : DefaultDataSerializableFactory<BossWeakData> { }

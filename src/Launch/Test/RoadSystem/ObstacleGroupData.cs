@@ -1,0 +1,8 @@
+using UnityEngine;
+using Axis.Debugging;
+using Howin;
+
+public class ObstacleGroupFactory : DefaultDataSerializableFactory<ObstacleGroupData>
+{
+
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class PropSpawnInfoData : IDataSerializable
+{
+    [DataSerializable]
+    public Vector3 localPosition;
+    [DataSerializable]
+    public Quaternion localRotation;
+    [DataSerializable]
+    public Vector3 localScale;
+    [DataSerializable]
+    public int spawnID;
+    [DataSerializable]
+    public float duration;
+    [DataSerializable]
+    public float colliderRadius = 1f;
+
+    [DataSerializable]
+    public float showRate = 1f;
+    [DataSerializable]
+    public bool isShow = true;
+
+    public void Serialize(DataSerializer dataSerializer)
+    {
+        dataSerializer.Serialize("localPosition", ref localPosition);
+        dataSerializer.Serialize("localRotation", ref localRotation);
+        dataSerializer.Serialize("localScale", ref localScale);
+        dataSerializer.Serialize("spawnID", ref spawnID);
+        dataSerializer.Serialize("duration", ref duration);
+        dataSerializer.Serialize("colliderRadius", ref colliderRadius);
+        dataSerializer.Serialize("showRate", ref showRate);
+        dataSerializer.Serialize("isShow", ref isShow);
+    }
+}

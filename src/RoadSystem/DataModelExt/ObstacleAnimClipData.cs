@@ -1,0 +1,3 @@
+using Howin;
+
+public class ObstacleAnimClipFactory : DefaultDataSerializableFactory<ObstacleAnimClipData> { }

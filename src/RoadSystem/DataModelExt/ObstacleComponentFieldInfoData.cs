@@ -1,0 +1,8 @@
+using Axis.Debugging;
+using Howin;
+using UnityEngine;
+
+public class ObstacleComponentFieldInfoFactory : DefaultDataSerializableFactory<ObstacleComponentFieldInfoData>
+{
+
+}

@@ -1,0 +1,7 @@
+using Axis.Debugging;
+using Howin;
+using UnityEngine;
+
+public class ObstacleContainerFieldInfoFactory : DefaultDataSerializableFactory<ObstacleContainerFieldInfoData>
+{
+}
