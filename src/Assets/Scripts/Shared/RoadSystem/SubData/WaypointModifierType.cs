@@ -1,0 +1,8 @@
+/// <summary>
+/// 路点修改器的类型.
+/// </summary>
+public enum WaypointModifierType
+{
+    None,
+    CaveLighting,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// 段的类型.
+/// </summary>
+public enum SegmentType
+{
+    None,
+    Sequence,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// debuff类型.
+/// </summary>
+public enum ObstacleDebuffType
+{
+    NPC,
+}
