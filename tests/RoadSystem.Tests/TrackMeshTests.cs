@@ -108,6 +108,14 @@ public class TrackMeshTests
         generator.Generate(null, lava, points, Material(TrackMaterialType.Lava), null);
         Assert.Equal(points.Length * row, lava.vertices.Count);
         Assert.Equal(points.Length * 4, collider.vertices.Count);
+
+        // 中间的点两侧支路长度为0: 补齐的顶点留在它的路面上.
+        TrackPoint[] narrow = { Point(0f, 0f), Point(0f, 2f, 2f), Point(0f, 4f) };
+        MeshBuilder padded = new MeshBuilder();
+        new TrackMeshGeneratorDefault().Generate(null, padded, narrow, Material(TrackMaterialType.Lava), null);
+        row = 4 + 4 + 3;
+        Assert.Equal(narrow.Length * row + narrow.Length * 4, padded.vertices.Count);
+        Assert.All(padded.vertices.Skip(row).Take(row), v => Assert.True(v.z == 2f && Math.Abs(v.x) <= 2f));
     }
 
     [Fact]

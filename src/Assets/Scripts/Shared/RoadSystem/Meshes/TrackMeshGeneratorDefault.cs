@@ -151,6 +151,8 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             uv1               = new Vector2(fUMin, posV);
             uv2               = new Vector2(fUMax, posV);
 
+            vLeftSeg  = curPt.leftSegment;
+            vRightSeg = curPt.rightSegment;
             distanceLeft = Vector3.Distance(curPt.left, vLeftSeg);
             distanceMiddle = Vector3.Distance(vLeftSeg, vRightSeg);
             distanceRight = Vector3.Distance(curPt.right, vRightSeg);
@@ -169,8 +171,6 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             Vector2 uv8 = new Vector2(pos3, posTexture);
 
             // 生成当前模型面.
-            vLeftSeg  = curPt.leftSegment;
-            vRightSeg = curPt.rightSegment;
             if (trackMaterial.type == TrackMaterialType.Lava && this.colliderMeshBuilder != null)
             {
                 this.colliderMeshBuilder.AddDefaultTrack(curPt.left, vLeftSeg, vRightSeg, curPt.right, trackColor, trackColor, trackColor, trackColor, uv1, uv3, uv4, uv2, uv5, uv7, uv8, uv6);
@@ -259,8 +259,10 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             for (int j = 0; j < longestCounts.Length; j++)
             {
                 int ddd = longestCounts[j] - vertices[i].counts[j];
-                var vertex = vertices[i].vertices[index];
-                var uv = (Vector3)vertices[i].uvs[index];
+                // 长度为0的支路没有顶点, 用上一段支路的最后一个顶点补齐.
+                int from = vertices[i].counts[j] > 0 ? index : index - 1;
+                var vertex = vertices[i].vertices[from];
+                var uv = (Vector3)vertices[i].uvs[from];
                 while (ddd > 0)
                 {
                     vertices[i].vertices.Insert(index, vertex);
