@@ -124,7 +124,11 @@ public class SegmentSequence:Segment
         while (HasNextChunk())
         {
             TrackChunk ch = GetNextChunk();
-            if (!ch.CanBeInitialized()) return null;
+            if (!ch.CanBeInitialized())
+            {
+                chunkNumber = -1;
+                return null;
+            }
 
             ch.InitPosition(prev,Vector3.zero,Quaternion.identity);
             ch.Init(TrackMaterialFactory.Instance.GetMaterial(ch.trackType).WAYPOINT_INTERPOLATION_RESOLUTION);
@@ -159,7 +163,7 @@ public class SegmentSequence:Segment
             {
                 if (initWaypoints && !ch.CanBeInitialized()) return null;
 
-                ch.Init(mat.WAYPOINT_INTERPOLATION_RESOLUTION);
+                if (initWaypoints) ch.Init(mat.WAYPOINT_INTERPOLATION_RESOLUTION);
                 return ch;
             }
 
