@@ -196,8 +196,6 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
     /// <param name="chunk"></param>
     private void GenerateMeshRiver(MeshBuilder builder, TrackPoint[] trackPoints, TrackMaterial trackMaterial, TrackChunk chunk)
     {
-        float fUMin = 1;  // U的最小值.
-        float fUMax = 0;  // U的最大值.
         TrackPoint curPt = trackPoints[0];
         Color32 trackColor = curPt.trackColor;
         int nPtCount = trackPoints.Length;
@@ -208,14 +206,13 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
 
         // 初始化UV偏移.
         float fUVOffset = lastUVoffset;
-        float fUVpre = fUVOffset;
 
         VerticesAttribute[] vertices = new VerticesAttribute[nPtCount];
 
         // 初始化DEFAULT新增模型.
         vertices[0] = new VerticesAttribute();
 
-        AddRiverAllUV(curPt, trackMaterial, trackColor, fUVpre, vertices[0]);
+        AddRiverAllUV(curPt, trackMaterial, trackColor, fUVOffset, vertices[0]);
 
         int[] longestCounts = new int[3];
 
@@ -242,10 +239,8 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
                 trackColor = Color.red;
 
             // 计算当前模型面.
-            fUVpre = fUVOffset;
-
             vertices[i] = new VerticesAttribute();
-            AddRiverAllUV(curPt, trackMaterial, trackColor, fUVpre, vertices[i]);
+            AddRiverAllUV(curPt, trackMaterial, trackColor, fUVOffset, vertices[i]);
 
             for (int j = 0; j < longestCounts.Length; j++)
             {
@@ -258,17 +253,17 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
             int index = 0;
             for (int j = 0; j < longestCounts.Length; j++)
             {
-                int ddd = longestCounts[j] - vertices[i].counts[j];
+                int padCount = longestCounts[j] - vertices[i].counts[j];
                 // 长度为0的支路没有顶点, 用上一段支路的最后一个顶点补齐.
                 int from = vertices[i].counts[j] > 0 ? index : index - 1;
                 var vertex = vertices[i].vertices[from];
-                var uv = (Vector3)vertices[i].uvs[from];
-                while (ddd > 0)
+                var uv = vertices[i].uvs[from];
+                while (padCount > 0)
                 {
                     vertices[i].vertices.Insert(index, vertex);
                     vertices[i].colors.Insert(index, trackColor);
                     vertices[i].uvs.Insert(index, uv);
-                    ddd--;
+                    padCount--;
                 }
 
                 index += longestCounts[j];
@@ -312,8 +307,8 @@ public class TrackMeshGeneratorDefault : TrackMeshGenerator
         {
             verticesAttribute.counts[2 - i] = Mathf.CeilToInt(distances[i] / trackMaterial.RIVER_MESH_WIDTH);
 
-            Vector3 startVertex = new Vector3();
-            Vector3 endVertex = new Vector3();
+            Vector3 startVertex;
+            Vector3 endVertex;
 
             if (i == 0)
             {
