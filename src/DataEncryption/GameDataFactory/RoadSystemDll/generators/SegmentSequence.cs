@@ -79,7 +79,7 @@ public class SegmentSequence:Segment
 
         TrackChunk prev = null;
         int number = 0;
-        TrackChunkHitInfo thit = new TrackChunkHitInfo();
+        TrackChunkHitInfo thit;
         TrackChunk hitChunk = null;
         int hitNumber = -1;
         float hitDsq = 0.0f;
